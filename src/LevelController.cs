@@ -133,8 +133,8 @@ public class LevelController : MonoBehaviour
             if (spawnRandom <= gameManager.currentLevel.spawnChance / 100f)
             {
                 Vector3 vector1 = new Vector3(0, 0, 0.90f + 0.45f * layer);
-                float rot = 360 / maxGems * i;
-                Vector3 newRot = new Vector3(0, 360 / maxGems * i, 0);
+                float rot = 360f / maxGems * i;
+                Vector3 newRot = new Vector3(0, 360f / maxGems * i, 0);
 
                 if (rot != 0 && rot != 90f && rot != 180f && rot != 270f && rot != 360)
                 {
