@@ -1,6 +1,6 @@
-// Does Unity's part: builds the two scenes' objects from code, runs the frame loop
-// and turns typed commands into a player's clicks, drags and contacts.
+// Does Unity's part: builds the scenes, runs the frames and turns typed commands into a player's acts.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -14,9 +14,7 @@ public static class Scenes
         Start();
         string line;
         while ((line = Console.ReadLine()) != null)
-        {
             Run(line);
-        }
     }
 
     public static void Start()
@@ -37,7 +35,7 @@ public static class Scenes
 
     static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
-    static T[] Each<T>(string names, Func<string, T> make) => Array.ConvertAll(names.Split(' '), n => make(n));
+    static T[] Each<T>(string names, Func<string, T> make) => names.Split(' ').Select(make).ToArray();
 
     static void MenuScene()
     {
@@ -47,7 +45,6 @@ public static class Scenes
         UIManager ui = manager.AddComponent<UIManager>();
         PurchaseController purchase = manager.AddComponent<PurchaseController>();
 
-        int[] prices = { 0, 500, 500, 1000, 1000, 2000, 2000, 3000, 3000, 4000, 4000, 4000 };
         ui.styleButtons = new Image[12];
         for (int i = 0; i < 12; i++)
         {
@@ -56,7 +53,7 @@ public static class Scenes
             ball.tag = "Player";
             ball.AddComponent<Collider>();
             sphere.transform.children.Add(ball.transform);
-            settings.styles[i] = new SphereStyle { sphere = sphere, price = prices[i], purchased = i == 0 };
+            settings.styles[i] = new SphereStyle { sphere = sphere, price = new[] { 500, 1000, 2000, 3000, 4000 }[i % 5], purchased = i == 0 };
             ui.styleButtons[i] = Add<Image>("Style" + i);
         }
 
@@ -65,25 +62,19 @@ public static class Scenes
         game.levels = new Level[100];
         for (int i = 0; i < 100; i++)
         {
-            game.levels[i] = new Level { maze = maze, spawnSide = (SetupSide.side)(i % 4), layers = 3 + i / 10, rotate = i % 2 == 1, time = 60 + i, spawnChance = 30 };
+            game.levels[i] = new Level { maze = maze, spawnSide = (SetupSide.side)(i % 4), layers = 3 + i / 10, rotate = i % 2 == 1, time = 60, spawnChance = 30 };
         }
         game.finish = Prefab("Finish");
-        game.finish.AddComponent<Collider>();
         game.finish.AddComponent<Finish>();
-        game.paintList = new Paint[]
-        {
-            new Paint { sprite = new Texture { name = "Wood" }, backgroundColor = new Color(0.8f, 0.6f, 0.4f, 1) },
-            new Paint { sprite = new Texture { name = "Stone" }, backgroundColor = new Color(0.5f, 0.5f, 0.6f, 1) }
-        };
+        game.paintList = Each("Wood Stone", n => new Paint { sprite = new Texture { name = n } });
         game.adManager = Prefab("ADManager");
         game.adManager.AddComponent<AdManager>();
 
         ui.switchSprites = Each("SoundOn SoundOff Style StyleChosen DragChosen Drag TiltChosen Tilt RewardUsed", n => new Sprite { name = n });
         ui.switchButtons = Each("Sound DragSwitch TiltSwitch", Add<Image>);
         ui.priceButtons = Each("Select Buy500 Buy1000 Buy2000 Buy3000 Buy4000", n => new GameObject(n));
-        ui.gemMenu = Hidden("GemMenu");
-        ui.finalMenu = Hidden("FinalMenu");
-        ui.adsMenu = Each("RemoveAdsMenu AdsRemovedMenu", Hidden);
+        GameObject[] menus = Each("GemMenu FinalMenu RemoveAdsMenu AdsRemovedMenu", Hidden);
+        (ui.gemMenu, ui.finalMenu, ui.adsMenu) = (menus[0], menus[1], menus[2..]);
         ui.socialMediaLinks = new string[] { "social://maze", "https://example.com/maze" };
 
         IAPButton removeAds = Add<IAPButton>("RemoveAds");
@@ -121,31 +112,19 @@ public static class Scenes
         string[] w = line.Split(' ');
         try
         {
-            switch (w[0])
-            {
-                case "frames":
-                    for (int i = 0; i < int.Parse(w[1]); i++)
-                    {
-                        Host.Frame(0.1f);
-                    }
-                    break;
-                case "drag":
-                    Input.axes["Mouse X"] = float.Parse(w[1]);
-                    Input.axes["Mouse Y"] = float.Parse(w[2]);
-                    break;
-                case "tilt":
-                    Input.acceleration = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
-                    break;
-                case "touch":
-                    Host.Touch(GameObject.Find("Ball"), GameObject.Find(w[1]));
-                    break;
-                case "show":
-                    Show();
-                    break;
-                default:
-                    Click(Live(w[0]) ?? throw new Exception("no active " + w[0]), w);
-                    break;
-            }
+            if (w[0] == "frames")
+                for (int i = 0; i < int.Parse(w[1]); i++)
+                    Host.Frame(0.1f);
+            else if (w[0] == "drag")
+                Input.drag = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
+            else if (w[0] == "tilt")
+                Input.acceleration = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
+            else if (w[0] == "touch")
+                Host.Touch(GameObject.Find("Ball"), GameObject.Find(w[1]));
+            else if (w[0] == "show")
+                Show();
+            else
+                Click(Live(w[0]) ?? throw new Exception("no active " + w[0]), w);
         }
         catch (Exception e)
         {
@@ -153,10 +132,8 @@ public static class Scenes
         }
     }
 
-    // The first component of that type on an active object.
     public static Component Live(string type) => GameObject.scene.FindAll(o => o.activeSelf).ConvertAll(o => o.components.Find(c => c.GetType().Name == type)).Find(c => c != null);
 
-    // A click on a public method, with at most one argument, or a value set.
     static void Click(Component c, string[] w)
     {
         FieldInfo field = c.GetType().GetField(w[1]);
@@ -173,22 +150,17 @@ public static class Scenes
     {
         foreach (GameObject o in GameObject.scene.FindAll(o => o.activeSelf))
         {
-            string line = o.name;
-            foreach (Component c in o.components)
+            Console.WriteLine(o.name + string.Concat(o.components.Select(c => c switch
             {
-                line += c switch
-                {
-                    Text t => " \"" + t.text + "\"",
-                    Image i => " " + i.sprite?.name,
-                    Slider s => " " + s.value,
-                    MeshRenderer r => " " + r.material.mainTexture.name + " turned " + o.transform.eulerAngles,
-                    Collider => " at " + o.transform.position,
-                    _ => ""
-                };
-            }
-            Console.WriteLine(line);
+                Text t => " \"" + t.text + "\"",
+                Image i => " " + i.sprite?.name,
+                Slider s => " " + s.value,
+                MeshRenderer r => " " + r.material.mainTexture.name + " turned " + o.transform.eulerAngles,
+                Collider => " at " + o.transform.position,
+                _ => ""
+            })));
         }
-        PlayerSettings p = (PlayerSettings)Live("PlayerSettings");
-        Console.WriteLine($"gems {p.gems}, level {p.lastLevel}, style {p.currentStyle}, controller {p.controllerType}, sensitivity {p.sensitivity}, purchased {p.purchased}");
+        Component p = Live("PlayerSettings");
+        Console.WriteLine(string.Join(", ", p.GetType().GetFields().Where(f => f.FieldType.IsPrimitive).Select(f => f.Name + " " + f.GetValue(p))));
     }
 }

@@ -10,9 +10,7 @@ public class AdManager : MonoBehaviour
 
     public void PlayRewardedVideo()
     {
-        ShowOptions options = new ShowOptions();
-        options.resultCallback = HandleShowResult;
-        Advertisement.Show("rewardedVideo", options);
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleShowResult });
     }
 
     void HandleShowResult(ShowResult result)

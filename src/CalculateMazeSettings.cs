@@ -2,19 +2,18 @@ using UnityEngine;
 
 public class CalculateMazeSettings
 {
-    // The thresholds go from the rarest gem to the commonest; above them all is gem 0.
     public int RandomGem(float rarest, float rare, float uncommon, float common)
     {
         float value = Random.value;
-        float[] thresholds = { rarest, rare, uncommon, common };
 
-        for (int i = 0; i < thresholds.Length; i++)
-        {
-            if (value < thresholds[i])
-            {
-                return thresholds.Length - i;
-            }
-        }
+        if (value < rarest)
+            return 4;
+        if (value < rare)
+            return 3;
+        if (value < uncommon)
+            return 2;
+        if (value < common)
+            return 1;
         return 0;
     }
 

@@ -11,12 +11,7 @@ public class Controller : MonoBehaviour
 
     void Update()
     {
-        Vector3 input = new Vector3(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"), 0);
-
-        if (playerSettings.controllerType == 1)
-        {
-            input = Input.acceleration;
-        }
+        Vector3 input = playerSettings.controllerType == 0 ? new Vector3(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"), 0) : Input.acceleration;
 
         float speed = playerSettings.sensitivity * Time.deltaTime;
         transform.Rotate(input.y * speed, 0, -input.x * speed);

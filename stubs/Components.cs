@@ -1,4 +1,5 @@
-// Plain stand-in for Unity's built-in components and assets: only the members this game calls.
+// Plain stand-in for Unity's components, UI, scenes, purchases (unpaid unless a test sets paid)
+// and ads (always watched): only the members this game calls.
 using System;
 
 namespace UnityEngine
@@ -36,7 +37,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { }
     }
 
-    // No sound device here: playing prints the clip's name.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -67,4 +67,58 @@ namespace UnityEngine.UI
     }
 
     public class Button : Behaviour { }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static Action[] builders;
+        public static int pending = -1;
+
+        public static void LoadScene(int sceneBuildIndex) => pending = sceneBuildIndex;
+    }
+}
+
+namespace UnityEngine.Purchasing
+{
+    public class Product { }
+
+    public enum PurchaseFailureReason { PurchasingUnavailable }
+
+    public class IAPButton : MonoBehaviour
+    {
+        public static bool paid;
+        public Action<Product> onPurchaseComplete;
+        public Action<Product, PurchaseFailureReason> onPurchaseFailed;
+
+        public void Purchase()
+        {
+            if (paid)
+                onPurchaseComplete(new Product());
+            else
+                onPurchaseFailed(new Product(), PurchaseFailureReason.PurchasingUnavailable);
+        }
+    }
+}
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static void Show(string placementId) => Show(placementId, new ShowOptions());
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            Console.WriteLine("Ad " + placementId);
+            showOptions.resultCallback?.Invoke(ShowResult.Finished);
+        }
+    }
 }

@@ -10,12 +10,7 @@ public class Object
 {
     public string name;
 
-    public static GameObject Instantiate(GameObject original)
-    {
-        GameObject copy = Copy(original);
-        copy.name += "(Clone)";
-        return copy;
-    }
+    public static GameObject Instantiate(GameObject original) => Copy(original, "(Clone)");
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
     {
@@ -26,14 +21,12 @@ public class Object
         return copy;
     }
 
-    // The object with its children and components, put into the scene.
-    static GameObject Copy(GameObject original)
+    static GameObject Copy(GameObject original, string suffix)
     {
-        GameObject copy = new GameObject(original.name) { tag = original.tag };
+        GameObject copy = new GameObject(original.name + suffix) { tag = original.tag };
         copy.components = original.components.Select(c => (Component)c.MemberwiseClone()).ToList();
         copy.components.ForEach(c => c.gameObject = copy);
-        copy.transform = copy.GetComponent<Transform>();
-        copy.transform.children = original.transform.children.Select(child => Copy(child.gameObject).transform).ToList();
+        copy.transform.children = original.transform.children.Select(child => Copy(child.gameObject, "").transform).ToList();
         return copy;
     }
 
@@ -47,16 +40,15 @@ public class GameObject : Object
     // The loaded scene, children included; a prefab is an object kept out of it.
     public static List<GameObject> scene = new List<GameObject>();
     public List<Component> components = new List<Component>();
-    public Transform transform;
+    public Transform transform => GetComponent<Transform>();
     public string tag = "Untagged";
     public int layer;
-    public bool activeSelf = true;
-    public bool kept;
+    public bool activeSelf = true, kept;
 
     public GameObject(string name)
     {
         this.name = name;
-        transform = AddComponent<Transform>();
+        AddComponent<Transform>();
         scene.Add(this);
     }
 
@@ -97,18 +89,15 @@ public class MonoBehaviour : Behaviour
 
 public class Transform : Component
 {
-    public Vector3 position;
-    public Vector3 eulerAngles;
-    public Vector3 localScale;
+    public Vector3 position, eulerAngles, localEulerAngles, localScale;
     public List<Transform> children = new List<Transform>();
-    public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
 
     public Transform GetChild(int index) => children[index];
 
     public void Rotate(float xAngle, float yAngle, float zAngle) => eulerAngles += new Vector3(xAngle, yAngle, zAngle);
 }
 
-// What Unity does between frames and on contacts, for the host program to call.
+// Unity's frame loop and contacts, for the host program to call.
 public static class Host
 {
     public static void Frame(float seconds)

@@ -21,7 +21,7 @@ public struct Vector3
     public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 }
 
-// Kept as Euler angles; it turns a vector as Unity does: around z, then x, then y.
+// Kept as Euler angles; turns a vector around z, then x, then y, as Unity does.
 public struct Quaternion
 {
     public Vector3 eulerAngles;
@@ -45,12 +45,7 @@ public struct Quaternion
     }
 }
 
-public struct Color
-{
-    public float r, g, b, a;
-
-    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-}
+public struct Color { }
 
 public static class Random
 {
@@ -91,10 +86,9 @@ public static class PlayerPrefs
 
 public static class Input
 {
-    public static Dictionary<string, float> axes = new Dictionary<string, float>();
-    public static Vector3 acceleration;
+    public static Vector3 drag, acceleration;
 
-    public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
+    public static float GetAxis(string axisName) => axisName == "Mouse X" ? drag.x : drag.y;
 }
 
 public static class Application

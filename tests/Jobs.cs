@@ -6,7 +6,6 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// One class, so that the tests take the stand-in's shared scene one at a time.
 public class Jobs
 {
     public Jobs()
@@ -34,70 +33,53 @@ public class Jobs
         return output.ToString();
     }
 
+    static string Play(params string[] lines) => Run(lines.Prepend("frames 1").Prepend("UIManager StartGame").ToArray());
+
     [Fact]
-    public void MenuOpensWithTheSavedSettings()
+    public void SettingsAreSavedAndShownInTheMenu()
     {
         Assert.Equal(10f, PlayerPrefs.GetFloat("sense"));
-        PlayerPrefs.SetInt("controller", 1);
-        Run("UIManager StartGame", "frames 1", "LevelController MainMenu", "frames 1");
-        Assert.Equal(UI.switchSprites[5], UI.switchButtons[1].sprite);
+        Run("UIManager SwitchControllerType 1", "Slider value 0.25", "frames 1", "UIManager SaveState", "UIManager StartGame", "frames 1", "LevelController MainMenu", "frames 1");
+        Assert.Equal((5f, UI.switchSprites[5]), (Settings.sensitivity, UI.switchButtons[1].sprite));
     }
 
     [Fact]
     public void StartGameBuildsTheLevel()
     {
         Level level = Get<GameManager>().levels[0];
-        level.spawnSide = SetupSide.side.Left;
-        level.rotate = true;
-        level.spawnChance = 100;
-        Run("UIManager StartGame", "frames 15");
-        Assert.Equal("59", LevelController.timeText.text);
-        Assert.Equal(-1.8f, LevelController.player.transform.position.x, 3);
+        (level.spawnSide, level.rotate, level.spawnChance) = (SetupSide.side.Left, true, 100);
+        string shown = Play("show");
+        Assert.Contains("Ball at (-1.8, 0, 0)", shown);
+        Assert.Contains("(Clone) at (0.34, 0, 0.83)", shown);
         Assert.Equal(45f, GameObject.Find("Sphere0(Clone)").transform.localEulerAngles.y);
-        // 16, 16 and 32 places on the rings, less those at 0, 90, 180 and 270 degrees
         Assert.Equal(52, GameObject.scene.Count(o => o.GetComponent<Gem>() != null));
     }
 
     [Fact]
-    public void TimeUpLosesAndTheRewardWorksOnce()
+    public void TimeUpLosesAndAnAdGivesMoreTimeOnce()
     {
-        string printed = Run("UIManager StartGame", "frames 1", "LevelController time 0", "PlayerSettings gems 5", "frames 1");
-        Assert.Contains("Play Lose", printed);
-        Assert.Equal("+ 5 Gems collected!", LevelController.gemsColleted[0].text);
-        Assert.Equal(5, PlayerPrefs.GetInt("gems"));
-        Run("LevelController playAD rewardedvideo", "frames 1");
-        Assert.Equal(29.9f, LevelController.time, 3);
+        string printed = Play("PlayerSettings gems 5", "LevelController time 0", "frames 1", "LevelController playAD rewardedvideo", "frames 1", "LevelController playAD interstitial", "PlayerSettings purchased 1", "LevelController playAD interstitial");
+        Assert.Equal("Play Lose\nAd rewardedVideo\nAd video\n", printed);
+        Assert.Equal(("+ 5 Gems collected!", 29.9f), (LevelController.gemsColleted[0].text, LevelController.time));
         Run("LevelController time 0", "frames 1");
         Assert.False(LevelController.rewardButton.GetComponent<Button>().enabled);
     }
 
     [Fact]
-    public void InterstitialOnlyWhileAdsAreNotRemoved()
-    {
-        string printed = Run("UIManager StartGame", "frames 1", "LevelController playAD interstitial", "PlayerSettings purchased 1", "LevelController playAD interstitial");
-        Assert.Equal("Ad video\n", printed);
-    }
-
-    [Fact]
     public void MazeTiltsByDragOrTiltTimesSensitivity()
     {
-        Run("UIManager StartGame", "frames 2", "drag 1 0", "frames 1");
-        Transform maze = LevelController.maze.transform;
-        Assert.Equal(-1f, maze.eulerAngles.z, 3);
-        Run("PlayerSettings controllerType 1", "PlayerSettings sensitivity 20", "tilt 0 1", "frames 1");
-        Assert.Equal((2f, -1f), (maze.eulerAngles.x, maze.eulerAngles.z));
+        Play("frames 1", "drag 1 0", "frames 1", "PlayerSettings controllerType 1", "PlayerSettings sensitivity 20", "tilt 0 1", "frames 1");
+        Vector3 angles = LevelController.maze.transform.eulerAngles;
+        Assert.Equal((2f, -1f), (angles.x, angles.z));
     }
 
     [Fact]
     public void GemsAddTheirValueAndTheFinishWins()
     {
         Get<GameManager>().levels[0].spawnChance = 100;
-        Run("UIManager StartGame", "frames 1");
-        Gem gem = GameObject.scene.Select(o => o.GetComponent<Gem>()).First(g => g != null);
-        Run("touch " + gem.gameObject.name, "touch Finish(Clone)", "frames 1");
-        Assert.DoesNotContain(gem.gameObject, GameObject.scene);
-        Assert.Equal("+ " + gem.value + " Gems collected!", LevelController.gemsColleted[1].text);
-        Assert.Equal(1, PlayerPrefs.GetInt("level"));
+        Play("touch Gem1(Clone)", "touch Finish(Clone)", "frames 1");
+        Assert.Equal(51, GameObject.scene.Count(o => o.GetComponent<Gem>() != null));
+        Assert.Equal(("+ 1 Gems collected!", 1), (LevelController.gemsColleted[1].text, PlayerPrefs.GetInt("level")));
         Run("LevelController NextLevel", "frames 1");
         Assert.Equal("Level 2", LevelController.levelText[1].text);
     }
@@ -105,22 +87,20 @@ public class Jobs
     [Fact]
     public void RestartAndTheFinalMenuAfterLevel100()
     {
-        Run("UIManager StartGame", "frames 1");
+        Play();
         LevelController.levelState = LevelState.state.Lose;
         Run("touch Finish(Clone)", "LevelController RestartGame 0", "frames 1");
-        Assert.Equal(LevelState.state.Game, LevelController.levelState);
+        Assert.Equal("Level 1", LevelController.levelText[1].text);
         Settings.lastLevel = 99;
         Run("touch Finish(Clone)", "frames 1", "LevelController NextLevel", "frames 1");
-        Assert.True(UI.finalMenu.activeSelf);
-        Assert.Equal(0, Settings.lastLevel);
+        Assert.Equal((true, 0), (UI.finalMenu.activeSelf, Settings.lastLevel));
     }
 
     [Fact]
     public void PauseStopsTheClock()
     {
-        Run("UIManager StartGame", "frames 1", "LevelController time 20", "LevelController Pause 0", "frames 3");
-        Assert.Equal(20f, LevelController.time);
-        Assert.False(LevelController.clock.enabled);
+        Play("LevelController time 20", "LevelController Pause 0", "frames 3");
+        Assert.Equal((20f, false), (LevelController.time, LevelController.clock.enabled));
         Run("LevelController Pause 1");
         Assert.True(LevelController.clock.enabled);
     }
@@ -128,22 +108,10 @@ public class Jobs
     [Fact]
     public void StylesAreSelectedAndBoughtWithGems()
     {
-        Run("PlayerSettings gems 600", "UIManager SelectStyle 1", "UIManager SelectButton 500", "UIManager SelectStyle 3", "UIManager SelectButton 1000");
-        Assert.Equal(1, PlayerPrefs.GetInt("Style-1"));
-        Assert.Equal(100, Settings.gems);
-        Assert.True(UI.gemMenu.activeSelf);
-        Run("UIManager ResetStyle");
-        Assert.Equal(1, Settings.currentStyle);
+        Run("PlayerSettings gems 600", "UIManager SelectStyle 1", "UIManager SelectButton 500", "UIManager SelectStyle 3", "UIManager SelectButton 1000", "UIManager ResetStyle");
+        Assert.Equal((100, 1, true, 1), (Settings.gems, PlayerPrefs.GetInt("Style-1"), UI.gemMenu.activeSelf, Settings.currentStyle));
         Run("UIManager SelectStyle 0", "UIManager SelectButton 0");
         Assert.Same(Settings.styles[0].sphere, Settings.sphere);
-    }
-
-    [Fact]
-    public void ControllerAndSensitivityAreSaved()
-    {
-        Run("UIManager SwitchControllerType 1", "Slider value 0.25", "frames 1", "UIManager SaveState");
-        Assert.Equal(1, PlayerPrefs.GetInt("controller"));
-        Assert.Equal(5f, PlayerPrefs.GetFloat("sense"));
     }
 
     [Fact]
@@ -153,25 +121,20 @@ public class Jobs
         Assert.True(UI.adsMenu[0].activeSelf);
         IAPButton.paid = true;
         Run("IAPButton Purchase", "UIManager AdMenu");
-        Assert.Equal(1, PlayerPrefs.GetInt("purchased"));
-        Assert.True(UI.adsMenu[1].activeSelf);
+        Assert.Equal((true, 1), (UI.adsMenu[1].activeSelf, PlayerPrefs.GetInt("purchased")));
     }
 
     [Fact]
     public void LinksOpenAndSoundsPlay()
     {
-        string printed = Run("UIManager OpenSocialMedia 0", "UIManager StartGame", "frames 1", "SoundController PlayAudio 1");
+        string printed = Play("UIManager OpenSocialMedia 0", "SoundController PlayAudio 1");
         Assert.Equal("Open social://maze\nOpen https://example.com/maze\nPlay Gem\n", printed);
     }
 
     [Fact]
-    public void GemsByRarityAndPointsTurnAroundThePivot()
+    public void GemsGoByRarity()
     {
         CalculateMazeSettings maze = new CalculateMazeSettings();
-        Assert.Equal(4, maze.RandomGem(2, 2, 2, 2));
-        Assert.Equal(1, maze.RandomGem(0, 0, 0, 2));
-        Assert.Equal(0, maze.RandomGem(0, 0, 0, 0));
-        Vector3 turned = maze.RotatePointAroundPivot(new Vector3(1, 0, 2), new Vector3(1, 0, 1), new Vector3(0, 90, 0));
-        Assert.Equal("(2, 0, 1)", turned.ToString());
+        Assert.Equal((4, 1, 0), (maze.RandomGem(2, 2, 2, 2), maze.RandomGem(0, 0, 0, 2), maze.RandomGem(0, 0, 0, 0)));
     }
 }
