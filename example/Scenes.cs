@@ -161,6 +161,6 @@ public static class Scenes
             })));
         }
         Component p = Live("PlayerSettings");
-        Console.WriteLine(string.Join(", ", p.GetType().GetFields().Where(f => f.FieldType.IsPrimitive).Select(f => f.Name + " " + f.GetValue(p))));
+        Console.WriteLine(string.Join(", ", p.GetType().GetFields().Where(f => f.FieldType.IsPrimitive && f.DeclaringType == p.GetType()).Select(f => f.Name + " " + f.GetValue(p))));
     }
 }

@@ -66,7 +66,6 @@ public static class Mathf
     public static float Ceil(float f) => (float)Math.Ceiling(f);
 }
 
-// Kept in memory while the program runs.
 public static class PlayerPrefs
 {
     static Dictionary<string, object> prefs = new Dictionary<string, object>();

@@ -108,7 +108,7 @@ public class Jobs
     [Fact]
     public void StylesAreSelectedAndBoughtWithGems()
     {
-        Run("PlayerSettings gems 600", "UIManager SelectStyle 1", "UIManager SelectButton 500", "UIManager SelectStyle 3", "UIManager SelectButton 1000", "UIManager ResetStyle");
+        Run("PlayerSettings gems 1100", "UIManager SelectStyle 1", "UIManager SelectButton 1000", "UIManager SelectStyle 3", "UIManager SelectButton 3000", "UIManager ResetStyle");
         Assert.Equal((100, 1, true, 1), (Settings.gems, PlayerPrefs.GetInt("Style-1"), UI.gemMenu.activeSelf, Settings.currentStyle));
         Run("UIManager SelectStyle 0", "UIManager SelectButton 0");
         Assert.Same(Settings.styles[0].sphere, Settings.sphere);
