@@ -132,13 +132,13 @@ public class LevelController : MonoBehaviour
 
             if (spawnRandom <= gameManager.currentLevel.spawnChance / 100f)
             {
-                Vector3 vector1 = new Vector3(0, 0, 0.90f + 0.45f * layer);
+                Vector3 point = new Vector3(0, 0, 0.90f + 0.45f * layer);
                 float rot = 360f / maxGems * i;
                 Vector3 newRot = new Vector3(0, 360f / maxGems * i, 0);
 
                 if (rot != 0 && rot != 90f && rot != 180f && rot != 270f && rot != 360)
                 {
-                    Instantiate(gem[calcMazeSettings.RandomGem(0.003f, 0.01f, 0.15f, 0.3f)], calcMazeSettings.RotatePointAroundPivot(vector1, Vector3.zero, newRot), Quaternion.identity, maze.transform);
+                    Instantiate(gem[calcMazeSettings.RandomGem(0.003f, 0.01f, 0.15f, 0.3f)], calcMazeSettings.RotatePointAroundPivot(point, Vector3.zero, newRot), Quaternion.identity, maze.transform);
                 }
             }
         }
