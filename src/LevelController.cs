@@ -164,14 +164,14 @@ public class LevelController : MonoBehaviour
         timeIsUp = false;
     }
 
-    public void Pause(float type)
+    public void Pause(float timeScale)
     {
-        Time.timeScale = type;
+        Time.timeScale = timeScale;
         showUp.Pause();
 
         clock.enabled = false;
 
-        if (type == 1f && time <= 30f)
+        if (timeScale == 1f && time <= 30f)
         {
             clock.enabled = true;
             if (time <= 6f)
